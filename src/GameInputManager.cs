@@ -31,8 +31,8 @@ public class GameInputManager : MonoBehaviour {
         switch (_input)
         {
             case "Retry":
-                // Retry reloads the first scene in the build list rather than the current scene.
-                SceneManager.LoadScene(0);
+                // Retry reloads the level being played.
+                SceneManager.LoadScene(SceneManager.GetActiveScene().name);
                 break;
         }
     }

@@ -45,7 +45,7 @@ public class InstructionHandler : MonoBehaviour {
 		}
 	}
 
-	void Disable(){
+	void OnDisable(){
 		
 		if(Instance) {
 			Instance = null;

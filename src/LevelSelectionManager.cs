@@ -337,19 +337,11 @@ public class LevelSelectionManager : MonoBehaviour {
 	void UnlockAllLevels()
 	{
 		StaticVariables.mMenuState = mPrevState;
-		if(AdsManager.Instance)
-		{ 
-			AdsManager.Instance.RequestToInApp(2);
-		}
 	}
 	
 	void UnlockAllDogs()
 	{
 		StaticVariables.mMenuState = mPrevState;
-		if(AdsManager.Instance)
-		{ 
-			AdsManager.Instance.RequestToInApp(1);
-		}
 	}
 	
 	void Start()

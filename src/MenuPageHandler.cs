@@ -44,7 +44,7 @@ public class MenuPageHandler : MonoBehaviour
             Instance = this;
         }
     }
-    void OnDiable()
+    void OnDisable()
     {
         if (Instance)
         {
@@ -95,6 +95,8 @@ public class MenuPageHandler : MonoBehaviour
     }
     public void onDailyBonusClaim()
     {
+        PlayerPrefs.SetInt(DailyBonusScript._dailyBonusClaimed, 1);
+        StartCoroutine(_DailyBonus.GetComponent<MenuPopUpEffects>().OnExitAnimation());
         StaticVariables.mMenuState = e_MENUSTATE.Menu;
     }
     /// <summary>
@@ -413,5 +415,6 @@ public class MenuPageHandler : MonoBehaviour
     void OnExitClick()
     {
         StaticVariables.mMenuState = e_MENUSTATE.Menu;
+        Application.Quit();
     }
 }

@@ -48,7 +48,7 @@ public class StorePageHandler : MonoBehaviour
         SetCostForButtons();
         SetCoinCount();
     }
-    void OnDisbale()
+    void OnDisable()
     {
         if (Instance)
         {
