@@ -1,5 +1,5 @@
 // Stand-in for Prime31's Google Play Games plugin: a plain sign-in stand-in written for this project.
-// authenticate() signs in at once; the show/submit/unlock calls only print what they were asked.
+// authenticate() signs in on the next frame; the show/submit/unlock calls only print what they were asked.
 using System;
 using System.Collections;
 using System.Reflection;
@@ -21,11 +21,21 @@ namespace Prime31
 			return signedIn;
 		}
 
+		// As with the real service, the answer comes after the call returns: here, on the next frame.
 		public static void authenticate()
 		{
-			signedIn = true;
-			Debug.Log("PlayGameServices: signed in");
-			GPGManager.RaiseAuthenticationSucceeded("player");
+			new GameObject("PlayGamesSignIn").AddComponent<SignInReply>();
+		}
+
+		class SignInReply : MonoBehaviour
+		{
+			void Update()
+			{
+				signedIn = true;
+				Debug.Log("PlayGameServices: signed in");
+				GPGManager.RaiseAuthenticationSucceeded("player");
+				Destroy(gameObject);
+			}
 		}
 
 		// Also the host's and tests' reset.

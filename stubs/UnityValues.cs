@@ -137,7 +137,6 @@ namespace UnityEngine
 		public static float Abs(float f) => Math.Abs(f);
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
 		public static float Clamp01(float f) => f < 0f ? 0f : (f > 1f ? 1f : f);
-		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 	}
 
 	public static class Random
