@@ -1,5 +1,6 @@
 // Test helper: starts the game as the example does and reads what a player would see.
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -9,12 +10,16 @@ using Xunit;
 
 static class Game
 {
+	// StaticVariables as at launch, put back by Start.
+	static readonly (FieldInfo field, object value)[] launch = typeof(StaticVariables)
+		.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => !f.IsLiteral).Select(f => (f, f.GetValue(null))).ToArray();
+
 	/// <summary>A fresh start: no objects, no prefs, the statics as at launch, then the menu.</summary>
 	public static void Start()
 	{
 		Host.Reset();
 		PlayerPrefs.DeleteAll();
-		typeof(StaticVariables).TypeInitializer.Invoke(null, null);
+		foreach ((FieldInfo field, object value) in launch) field.SetValue(null, value);
 		GoogleIAB.paidForTests = false;
 		Prime31.PlayGameServices.signOut();
 		Scenes.Register();
