@@ -47,7 +47,7 @@ namespace UnityEngine
 		/// <summary>Every stored PlayerPrefs key with its value, sorted by key.</summary>
 		public static IEnumerable<KeyValuePair<string, object>> Prefs() => PlayerPrefs.values.OrderBy(p => p.Key, StringComparer.Ordinal);
 
-		/// <summary>Destroys everything and clears invokes, coroutines, loads and the clock.</summary>
+		/// <summary>Destroys everything and clears invokes, coroutines, loads and the clock (frames go on counting).</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in Engine.objects.ToList())
@@ -62,7 +62,6 @@ namespace UnityEngine
 			pendingScene = null;
 			activeScene = "";
 			Time.now = 0;
-			Time.frameCount = 0;
 			QuitRequested = false;
 			Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
 			AudioListener.volume = 1f;
