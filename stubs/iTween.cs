@@ -18,7 +18,7 @@ public class iTween : MonoBehaviour
 	Kind kind;
 	Hashtable args;
 	float delay, time, clock;
-	bool isLocal, pingPong, started, finished;
+	bool isLocal, pingPong, begun, finished;
 	Vector3 from, to;
 	float fromValue, toValue;
 
@@ -54,9 +54,9 @@ public class iTween : MonoBehaviour
 		clock += Time.deltaTime;
 		if (clock < delay - Epsilon)
 			return;
-		if (!started)
+		if (!begun)
 		{
-			started = true;
+			begun = true;
 			Begin();
 		}
 

@@ -1,4 +1,6 @@
 // Test helper: starts the game as the example does and reads what a player would see.
+using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -45,4 +47,15 @@ static class Game
 	public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
 	public static string Scene => SceneManager.GetActiveScene().name;
+
+	/// <summary>What the stand-ins print while the action runs (their only observable effect).</summary>
+	public static string Printed(Action action)
+	{
+		TextWriter old = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try { action(); }
+		finally { Console.SetOut(old); }
+		return output.ToString();
+	}
 }

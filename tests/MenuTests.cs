@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -21,23 +20,12 @@ public class MenuTests
 		Host.Run(seconds);
 	}
 
-	// What the stand-ins print while the action runs (their only observable effect).
-	static string Printed(Action action)
-	{
-		TextWriter old = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try { action(); }
-		finally { Console.SetOut(old); }
-		return output.ToString();
-	}
-
 	static int Count(string text, string part) => text.Split(part).Length - 1;
 
 	[Fact]
 	public void MenuStart_StoresDefaultsSlidesInPlaysMusicAsksAdAndSignsIn()
 	{
-		string printed = Printed(() => { Game.Start(); Host.Run(2.5f); });
+		string printed = Game.Printed(() => { Game.Start(); Host.Run(2.5f); });
 		Assert.Equal(("10000000", 1, 0), (PlayerPrefs.GetString("UnlockedDogs"), PlayerPrefs.GetInt("UnlockedLevels"), PlayerPrefs.GetInt("TotalCoins")));
 		foreach (string key in new[] { "DogCapUnlock", "DogGlassUnlock", "DogTieUnlock" }) Assert.Equal("00000", PlayerPrefs.GetString(key));
 		Assert.Equal(("false", "false"), (PlayerPrefs.GetString(GameEnums.Rateme), PlayerPrefs.GetString(GameEnums.Shareme)));
@@ -98,7 +86,7 @@ public class MenuTests
 			Game.Send("MenuPageHandler", "CheckSignin");
 			Assert.Equal((label, label, e_MENUSTATE.Menu), (Game.Text("SignInBtn"), Game.Text("SignInLabel"), StaticVariables.mMenuState));
 		}
-		string printed = Printed(() =>
+		string printed = Game.Printed(() =>
 		{
 			Click("LeaderBoard", 0.3f);
 			Click("Achievements", 0.3f);
@@ -116,7 +104,7 @@ public class MenuTests
 		foreach ((string button, string shown) in new[] { ("LeaderBoard", "show leaderboard "), ("Achievements", "show achievements") })
 		{
 			Prime31.PlayGameServices.signOut();
-			string printed = Printed(() => Click(button, 0.3f));
+			string printed = Game.Printed(() => Click(button, 0.3f));
 			Assert.True(printed.IndexOf("signed in") >= 0 && printed.IndexOf(shown) > printed.IndexOf("signed in"), printed);
 		}
 	}
@@ -128,14 +116,14 @@ public class MenuTests
 		{
 			ToMenu();
 			if (open != "") Click(open, 1.2f);
-			string printed = Printed(() => Click("MoreGames", 0.1f));
+			string printed = Game.Printed(() => Click("MoreGames", 0.1f));
 			Assert.Equal((1, e_MENUSTATE.None), (Count(printed, "more games"), StaticVariables.mMenuState));
 			Host.Run(0.1f);
 			Assert.Equal(page, StaticVariables.mMenuState);
 		}
 		PlayerPrefs.SetString(gameConfigs.NoAdsDone, "true");
 		Prime31.PlayGameServices.signOut();
-		string menuAgain = Printed(() => { SceneManager.LoadScene("MenuScene"); Host.Run(1); });
+		string menuAgain = Game.Printed(() => { SceneManager.LoadScene("MenuScene"); Host.Run(1); });
 		Assert.Contains("signed in", menuAgain);
 		Assert.DoesNotContain("show ad", menuAgain);
 	}
@@ -166,7 +154,7 @@ public class MenuTests
 		for (int i = 0; i < 5; i++)
 		{
 			string unlock = "unlock achievement " + PlayGSHandler.Instance.AchievementIDs[i] + Environment.NewLine;
-			Assert.Equal((0, 1, 0), (Count(Printed(checks[i]), unlock), Count(Printed(checks[i]), unlock), Count(Printed(checks[i]), "unlock")));
+			Assert.Equal((0, 1, 0), (Count(Game.Printed(checks[i]), unlock), Count(Game.Printed(checks[i]), unlock), Count(Game.Printed(checks[i]), "unlock")));
 			Assert.Equal(3, PlayerPrefs.GetInt(keys[i]));
 		}
 	}

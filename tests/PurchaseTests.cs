@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -21,17 +20,6 @@ public class PurchaseTests
 		Click("MenuPageHandler", "Store", 1.2f);
 	}
 
-	// What billing prints while the action runs (the stand-in's only observable effect).
-	static string Printed(Action action)
-	{
-		TextWriter old = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try { action(); }
-		finally { Console.SetOut(old); }
-		return output.ToString();
-	}
-
 	static int[] Packs => new[] { StaticVariables._iShop1Coin, StaticVariables._iShop2Coin, StaticVariables._iShop3Coin, StaticVariables._iShop4Coin, StaticVariables._iShop5Coin, StaticVariables._iShop6Coin };
 
 	static int Purchases(string printed, string sku) => printed.Split("GoogleIAB: purchase " + sku + " ").Length - 1;
@@ -43,7 +31,7 @@ public class PurchaseTests
 		Assert.Equal(e_MENUSTATE.Store, StaticVariables.mMenuState);
 		for (int i = 0; i < 6; i++) Assert.Equal(Packs[i].ToString(), Game.Text("Pack" + (i + 1)));
 		Assert.Equal((false, true, true), (Game.Active("AllLevels"), Game.Active("AllDogs"), Game.Active("AllLevelsAndDogs")));
-		string printed = Printed(() => { Click("MenuPageHandler", "AllDogs", 0.3f); Click("MenuPageHandler", "AllLevelsAndDogs", 0.3f); });
+		string printed = Game.Printed(() => { Click("MenuPageHandler", "AllDogs", 0.3f); Click("MenuPageHandler", "AllLevelsAndDogs", 0.3f); });
 		Assert.Equal((1, 1), (Purchases(printed, "all_dogs"), Purchases(printed, "all_levels_and_dogs")));
 		Assert.Equal(("10000000", e_MENUSTATE.Store), (PlayerPrefs.GetString("UnlockedDogs"), StaticVariables.mMenuState));
 		Click("MenuPageHandler", "Home", 1.6f);
@@ -76,12 +64,12 @@ public class PurchaseTests
 		Game.Send("MenuPageHandler", "onDailyBonusClaim");
 		Click("MenuPageHandler", "Play", 4);
 		Assert.Equal(e_MENUSTATE.LevelSelection, StaticVariables.mMenuState);
-		string printed = Printed(() => Click("LevelSelectionManager", "UnlockLevels", 0.3f));
+		string printed = Game.Printed(() => Click("LevelSelectionManager", "UnlockLevels", 0.3f));
 		Assert.Equal((1, e_MENUSTATE.LevelSelection, true), (Purchases(printed, "all_levels"), StaticVariables.mMenuState, Game.Active("UnlockLevels")));
 		Click("LevelSelectionManager", "DogSelection", 2);
 		Assert.Equal(e_MENUSTATE.DogSelection, StaticVariables.mMenuState);
 		GoogleIAB.paidForTests = true;
-		printed = Printed(() => Click("LevelSelectionManager", "UnlockDogs", 0.3f));
+		printed = Game.Printed(() => Click("LevelSelectionManager", "UnlockDogs", 0.3f));
 		Assert.Equal((1, e_MENUSTATE.DogSelection, false, true),
 			(Purchases(printed, "all_dogs"), StaticVariables.mMenuState, Game.Active("UnlockDogs"), LevelSelectionManager.Instance._unlockAllLevels.activeSelf));
 		Click("LevelSelectionManager", "Back", 2);
