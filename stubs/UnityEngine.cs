@@ -267,9 +267,6 @@ namespace UnityEngine
 		public Transform GetChild(int index) => children[index];
 
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-
-		internal override Component CloneFor(GameObject owner) =>
-			throw new InvalidOperationException("a transform is cloned with its object");
 	}
 
 	public class RectTransform : Transform
@@ -383,7 +380,6 @@ namespace UnityEngine
 			}
 			else if (obj is Component c)
 			{
-				if (c is Transform) throw new InvalidOperationException("a transform can't be destroyed");
 				if (c is MonoBehaviour mb) DisableOne(mb);
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
@@ -404,17 +400,15 @@ namespace UnityEngine
 
 		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			var map = new Dictionary<Component, Component>();
-			GameObject clone = Clone(source, map);
-			clone.name = source.name + "(Clone)";
+			GameObject clone = Clone((GameObject)original);
+			clone.name = original.name + "(Clone)";
 			if (position.HasValue) clone.transform.position = position.Value;
 			if (rotation.HasValue) clone.transform.rotation = rotation.Value;
 			if (!loading && clone.activeInHierarchy) Activate(clone);
-			return original is Component comp ? map[comp] : clone;
+			return clone;
 		}
 
-		static GameObject Clone(GameObject source, Dictionary<Component, Component> map)
+		static GameObject Clone(GameObject source)
 		{
 			GameObject go = GameObject.Raw(source.name, source.transform is RectTransform);
 			go.tag = source.tag;
@@ -422,16 +416,13 @@ namespace UnityEngine
 			go.transform.localPosition = source.transform.localPosition;
 			go.transform.rotation = source.transform.rotation;
 			go.transform.localScale = source.transform.localScale;
-			map[source.transform] = go.transform;
 			foreach (Component c in source.components.Where(c => !(c is Transform)))
 			{
-				Component copy = c.CloneFor(go);
-				go.components.Add(copy);
-				map[c] = copy;
+				go.components.Add(c.CloneFor(go));
 			}
 			foreach (Transform child in source.transform.children.ToList())
 			{
-				GameObject childClone = Clone(child.gameObject, map);
+				GameObject childClone = Clone(child.gameObject);
 				childClone.transform.parent = go.transform;
 				childClone.transform.localPosition = child.localPosition;
 			}
