@@ -27,6 +27,7 @@ public class UIHandler : MonoBehaviour {
 	public GameObject	_StorePage;
 
 	int					_iLevelScore;
+	bool				_bIsPausedByStore;
 
 	void Awake()
 	{
@@ -183,11 +184,16 @@ public class UIHandler : MonoBehaviour {
 				_StorePage.SetActive(true);
 				if(StaticVariables.mGameState == e_GAME_STATE.GamePlay) {
 					StaticVariables.mGameState = e_GAME_STATE.Pause;
+					_bIsPausedByStore = true;
 				}
 				break;
 			case "Back":
+				// Back returns to the state from before Store: only a pause that Store made ends.
 				_StorePage.SetActive(false);
-				ResumeGamePlay();
+				if(_bIsPausedByStore) {
+					ResumeGamePlay();
+				}
+				_bIsPausedByStore = false;
 				break;
 			case "Home":
 				StaticVariables._sSceneToLoad = "DogSelection";

@@ -158,6 +158,13 @@ public class LevelTests
 		Click("Back");
 		Assert.False(Game.Active("StorePage"));
 		Is(e_GAME_STATE.GamePlay);
+		Click("Pause");
+		Click("Store");
+		Click("Back");
+		float timer = StaticVariables._fTimerForLevels;
+		Host.Run(1);
+		Is(e_GAME_STATE.Pause);
+		Assert.Equal((true, timer), (Game.Active("MissionHandler"), StaticVariables._fTimerForLevels));
 
 		LevelData played = LevelData.Instance;
 		Game.Send("GameInputManager", "Input", "Retry");
