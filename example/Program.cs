@@ -59,7 +59,7 @@ public static class Program
 		}
 	}
 
-	/// <summary>SendMessage, with the argument converted to the receiving method's parameter type.</summary>
+	/// <summary>SendMessage, with the argument converted to the receiving method's parameter type (a Vector3 written x,y,z).</summary>
 	static void Send(string objectName, string method, string argument)
 	{
 		GameObject target = GameObject.Find(objectName);
@@ -72,7 +72,12 @@ public static class Program
 		Type parameter = target.GetComponents<MonoBehaviour>()
 			.Select(mb => mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 			.FirstOrDefault(m => m != null && m.GetParameters().Length == 1)?.GetParameters()[0].ParameterType;
-		if (argument != null && parameter != null && parameter != typeof(string))
+		if (argument != null && parameter == typeof(Vector3))
+		{
+			float[] xyz = argument.Split(',').Select(float.Parse).ToArray();
+			value = new Vector3(xyz[0], xyz[1], xyz[2]);
+		}
+		else if (argument != null && parameter != null && parameter != typeof(string))
 			value = parameter.IsEnum ? Enum.Parse(parameter, argument) : Convert.ChangeType(argument, parameter);
 		target.SendMessage(method, value);
 	}
