@@ -120,8 +120,8 @@ public static class Scenes
 		menuAnimation.mscript_SlideArray = Many(3, i => UI("Slide" + i, menuPage, true, typeof(SlideUI)).GetComponent<SlideUI>());
 		for (int i = 0; i < 3; i++) menuAnimation.mscript_SlideArray[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(-800, 200 - 100 * i);
 		menuAnimation.mv_uiMovePosition = Many(3, i => new Vector3(0, 200 - 100 * i, 0));
-		GameObject signIn = UI("SignInBtn", menuPage, true, typeof(Text));
-		Label("SignInLabel", signIn, "Sign In");
+		GameObject signIn = UI("SignInButton", menuPage);
+		Label("SignInBtn", signIn, "Sign In");
 
 		GameObject settings = Popup("SettingsPage", canvas);
 		SettingsPage settingsPage = settings.AddComponent<SettingsPage>();
@@ -199,12 +199,17 @@ public static class Scenes
 
 	//-----LEVEL MAP AND DOG PICKER-----//
 
-	static void BuildDogSelection()
+	/// <summary>The map's star data, which the map shows and a won level scores by.</summary>
+	static void StarData()
 	{
 		LevelDetailsWithStarCount details = Obj("LevelDetailsWithStarCount", null, true, typeof(LevelDetailsWithStarCount)).GetComponent<LevelDetailsWithStarCount>();
 		details._LevelDetails = Many(StaticVariables._iTotalLevel, i => "Stage " + (i + 1) + ": " + Describe(i + 1));
 		details._3StarVal = Many(StaticVariables._iTotalLevel, i => 500 + 50 * i);
+	}
 
+	static void BuildDogSelection()
+	{
+		StarData();
 		GameObject canvas = UI("Canvas");
 		GameObject mapUI = UI("LevelSelectionUI", canvas, true, typeof(UIAnimation));
 		GameObject dogUI = UI("DogSelectionUI", canvas, false, typeof(UIAnimation));
@@ -294,16 +299,20 @@ public static class Scenes
 			_targetType = types.Select(t => new LevelTargetType { mState = t.type, _iCount = t.count }).ToList(),
 		};
 
-	/// <summary>The goals each level kind implies.</summary>
-	static List<LevelTargets> Goals(string scene)
+	/// <summary>The goals each level kind implies; the level object at list position 0 (free roam also 3)
+	/// has the scene's other goal kind.</summary>
+	static List<LevelTargets> Goals(string scene, int position)
 	{
 		switch (scene)
 		{
-			case "BallCatchGameScene": return new List<LevelTargets> { Goal(e_LEVELSTATE.Ball_Throw_HitCountBall, 5, 10) };
+			case "BallCatchGameScene":
+				return new List<LevelTargets> { position == 0 ? Goal(e_LEVELSTATE.Score, 500, 10) : Goal(e_LEVELSTATE.Ball_Throw_HitCountBall, 5, 10) };
 			case "TrampolineGameScene": return new List<LevelTargets> { Goal(e_LEVELSTATE.Trampoline_PrefectJumpCount, 3) };
-			case "HurdleScene": return new List<LevelTargets> { Goal(e_LEVELSTATE.HurdleRun, 3) };
+			case "HurdleScene": return new List<LevelTargets> { Goal(position == 0 ? e_LEVELSTATE.RingsRun : e_LEVELSTATE.HurdleRun, 3) };
 			case "TileLevelScene": return new List<LevelTargets> { Goal(e_LEVELSTATE.WaterTile, 1) };
 			default:
+				if (position == 0) return new List<LevelTargets> { Goal(e_LEVELSTATE.BoneCollection_Bonus, 0) };
+				if (position == 3) return new List<LevelTargets> { Goal(e_LEVELSTATE.Cat_Chase, 1) };
 				return new List<LevelTargets>
 				{
 					Goal(e_LEVELSTATE.BoneCollections, 3),
@@ -347,6 +356,7 @@ public static class Scenes
 		control.fOffsetPosi = 0.5f;
 		Obj("DogLookAtPoistion_CAM", dog);
 
+		StarData();
 		GameObject levelsParent = Obj("Levels");
 		GameObject startPoint = Obj("StartPoint");
 		LevelManager levels = Obj("LevelManager", null, false, typeof(LevelManager)).GetComponent<LevelManager>();
@@ -354,7 +364,7 @@ public static class Scenes
 		{
 			GameObject level = Obj("LevelData", levelsParent, false, typeof(LevelData));
 			LevelData data = level.GetComponent<LevelData>();
-			data._targetsList = Goals(scene);
+			data._targetsList = Goals(scene, i);
 			data._ObjectsForMap = mapObjects;
 			data._stPt = startPoint.transform;
 			data._fTimerForLevels = 120;

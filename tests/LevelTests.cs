@@ -288,8 +288,8 @@ public class LevelTests
 		Assert.Equal("01 : 58", Game.Text("TimerText"));
 		Click("Resume");
 
-		LevelDetailsWithStarCount stars = new GameObject("Stars").AddComponent<LevelDetailsWithStarCount>();
-		stars._3StarVal = Enumerable.Repeat(100, 60).ToArray();
+		int[] threeStars = LevelDetailsWithStarCount.Instance._3StarVal;
+		int twoStars = (int)(threeStars[59] * 0.65f);
 		UIHandler hud = UIHandler.Instance;
 		Func<int, int> win = score =>
 		{
@@ -298,11 +298,11 @@ public class LevelTests
 			hud.ShowLevelComplete();
 			return PlayerPrefs.GetInt("StarsInLevel60");
 		};
-		Assert.Equal(1, win(64));
+		Assert.Equal(1, win(twoStars - 1));
 		Assert.Equal(60, PlayerPrefs.GetInt(StaticVariables._sUnlockedLevelsDetails));
 		Assert.Equal(2, win(1));
-		Assert.Equal(3, win(35));
-		stars._3StarVal[59] = 1000;
+		Assert.Equal(3, win(threeStars[59] - twoStars));
+		threeStars[59] *= 10;
 		Assert.Equal(3, win(0));
 		StaticVariables._iCurrentLevel = 5;
 		win(0);

@@ -35,7 +35,7 @@ public class MenuTests
 		AudioSource music = Game.Find("BGSource1").GetComponent<AudioSource>();
 		Assert.Equal(("MenuBGSound", true), (music.clip.name, music.isPlaying));
 		Assert.Equal(1, Count(printed, "show ad MENU_PAGE"));
-		Assert.Equal("Sign Out", Game.Text("SignInLabel"));
+		Assert.Equal("Sign Out", Game.Text("SignInBtn"));
 		Game.Send("MenuPageHandler", "onDailyBonusClaim");
 		Assert.Equal(e_MENUSTATE.Menu, StaticVariables.mMenuState);
 	}
@@ -83,9 +83,11 @@ public class MenuTests
 		foreach (string label in new[] { "Sign In", "Sign Out" })
 		{
 			Click("SignIn", 0.3f);
-			Game.Send("MenuPageHandler", "CheckSignin");
-			Assert.Equal((label, label, e_MENUSTATE.Menu), (Game.Text("SignInBtn"), Game.Text("SignInLabel"), StaticVariables.mMenuState));
+			Assert.Equal((label, e_MENUSTATE.Menu), (Game.Text("SignInBtn"), StaticVariables.mMenuState));
 		}
+		SceneManager.LoadScene("MenuScene");
+		Host.Run(1.5f);
+		Assert.Equal("Sign Out", Game.Text("SignInBtn"));
 		string printed = Game.Printed(() =>
 		{
 			Click("LeaderBoard", 0.3f);
