@@ -100,6 +100,7 @@ public class DogPhysicsControl : MonoBehaviour {
         }
         Run ();
         Jump();
+        jumpInput = 0;
 
         //Move Player
         mrgdbody_body.velocity = transform.TransformDirection(mv_velocity);
@@ -119,7 +120,7 @@ public class DogPhysicsControl : MonoBehaviour {
             moveSts.mf_forwardVel = moveSts.mf_setForwardVel;
             turnInput = TouchControlsKit.TCKJoystick.Instance.mf_HorizontalVal;
         }
-        else if(forwardInput < -0.51f){
+        else if(forwardInput < -0.5f){
             moveSts.mf_forwardVel = moveSts.mf_setForwardVel/3;
             AnimationHandler("WalkBack");
             // Turning is mirrored when backing up so the joystick steers the way the dog's rear
@@ -129,13 +130,10 @@ public class DogPhysicsControl : MonoBehaviour {
             turnInput = TouchControlsKit.TCKJoystick.Instance.mf_HorizontalVal;
         }
 
-        // GetButtonDown is true for one frame only, so jumpInput is a single-frame pulse that
-        // FixedUpdate may miss if no physics step runs that frame.
+        // GetButtonDown is true for one frame only, so the press is kept until the next physics
+        // step reads it in FixedUpdate.
         if(TouchControlsKit.TCKInput.GetButtonDown("jumpBtn")){
             jumpInput = 1;
-        }
-        else{
-            jumpInput = 0;
         }
 
         // Exact comparison: any residual turn input suppresses the Idle animation.

@@ -23,16 +23,16 @@ public class InsAnimations : MonoBehaviour {
 		}
 		if(_bIsMovingX)
 		{
-			Vector3 _objPos = gameObject.GetComponent<RectTransform>().anchoredPosition3D;
+			Vector3 _objPos = gameObject.transform.localPosition;
 			iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(_objPos.x + _fMoveVal, _objPos.y, _objPos.z), "time", _fTimer,
-			                                      "looptype", iTween.LoopType.pingPong, "islocal", false, "easetype", iTween.EaseType.linear));
+			                                      "looptype", iTween.LoopType.pingPong, "islocal", true, "easetype", iTween.EaseType.linear));
 		}
 		if(_bIsMovingY)
 		{
-			Vector3 _objPos = gameObject.GetComponent<RectTransform>().anchoredPosition3D;
+			Vector3 _objPos = gameObject.transform.localPosition;
 			// A positive _fMoveVal moves down first, while the X case above moves right first.
 			iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(_objPos.x, _objPos.y - _fMoveVal, _objPos.z), "time", _fTimer,
-			                                      "looptype", iTween.LoopType.pingPong, "islocal", false, "easetype", iTween.EaseType.linear));
+			                                      "looptype", iTween.LoopType.pingPong, "islocal", true, "easetype", iTween.EaseType.linear));
 		}
 	}
 }

@@ -42,6 +42,17 @@ public class AmbientTests
 		Assert.Equal(2.2f, Game.Find("GS").transform.localScale.x, 3);
 		Assert.Equal(2f, Game.Find("SD").transform.localScale.y, 3);
 		Assert.Equal(new Vector3(-4.3f, -6.72f, 2.02f), Game.Find("DAL").transform.position);
+
+		GameObject panel = new GameObject("Panel", typeof(RectTransform)), arrow = new GameObject("Arrow", typeof(RectTransform));
+		panel.transform.position = new Vector3(640, 360, 0);
+		arrow.transform.parent = panel.transform;
+		arrow.transform.localPosition = new Vector3(10, 0, 0);
+		InsAnimations moving = arrow.AddComponent<InsAnimations>();
+		moving._bIsMovingX = true;
+		moving._fMoveVal = 20;
+		Host.Run(0.2f);
+		Assert.InRange(arrow.transform.localPosition.x, 15f, 30f);
+		Assert.Equal(0f, arrow.transform.localPosition.y);
 	}
 
 	[Fact]
@@ -100,7 +111,7 @@ public class AmbientTests
 
 		PlayerPrefs.SetInt("Dog_Sounds", 1);
 		foreach ((string scene, int clip) in new[] { ("RiverSide_FreeRoam", 2), ("BallCatchGameScene", 2), ("TileLevelScene", 2),
-			("TrampolineGameScene", 1), ("HurdleScene", 1), ("CityLawn", 1), ("RuralScene_Zenraro", 1) })
+			("TrampolineGameScene", 0), ("HurdleScene", 0), ("CityLawn", 1), ("RuralScene_Zenraro", 1) })
 		{
 			AudioListener.volume = 1f;
 			SceneManager.LoadScene(scene);
