@@ -13,9 +13,7 @@ public class LevelCharacterRotationHandler : MonoBehaviour {
 	void Awake(){
 		_startingRotationAngles = transform.localEulerAngles;
 
-		// The int overload of Random.Range excludes its max, so Random.Range(0, 1) is always 0 and
-		// this delay is always 3 seconds.
-		float time = Random.Range (0, 1) + 3f;
+		float time = Random.Range (0f, 1f) + 3f;
 		Invoke ("RotateToDirection", time);
 	}
 
@@ -26,7 +24,7 @@ public class LevelCharacterRotationHandler : MonoBehaviour {
                              "time", 3f, 
                              "easetype", iTween.EaseType.linear,
                              "islocal", true));
-		float time = Random.Range (0, 1) + 5f;
+		float time = Random.Range (0f, 1f) + 5f;
 		Invoke ("RotateBack", time);
 
 		// Checking starts 1.25s into the 3s turn and stops 0.5s into the turn back, so the watched
@@ -41,7 +39,7 @@ public class LevelCharacterRotationHandler : MonoBehaviour {
                              "time", 2f, 
                              "easetype", iTween.EaseType.linear,
                              "islocal", true));
-		float time = Random.Range (0, 1) + 5f;
+		float time = Random.Range (0f, 1f) + 5f;
 		Invoke ("RotateToDirection", time);
 
 		Invoke ("StopCheckingLevelFailed", 0.5f);

@@ -152,6 +152,7 @@ public class MissionHandler : MonoBehaviour {
 		for (int i = _MissionList.Count-1; i >= 0; i--) {
 			Destroy(_MissionList[i]);
 		}
+		_MissionList.Clear();
 	}
 	void InstanciateObj(Sprite _img,int Count){
 		_txtCollect.text = "* Complete tasks mentioned below.";

@@ -170,8 +170,7 @@ public class ObjectID : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Types not listed keep the current _fWaitingTime. That is 75 on the first run, but 0 after a
-	/// finished countdown, which then ends within one frame.
+	/// Types not listed wait 75 seconds.
 	/// </summary>
 	void EnableAfterDelay()
 	{
@@ -189,6 +188,7 @@ public class ObjectID : MonoBehaviour {
 			_fWaitingTime = StaticVariables._fWashingMachineWaitingTime;
 			break;
 		default:
+			_fWaitingTime = 75f;
 			break;
 		}
 	}

@@ -208,7 +208,7 @@ public class SoundManager : MonoBehaviour
             // clip _BGSource1 already holds.
             if (scenename == "TrampolineGameScene" || scenename == "HurdleScene")
             {
-                _BGSource1.clip = _PlayAreaBGSound[1];
+                _BGSource1.clip = _PlayAreaBGSound[0];
             }
             if (scenename == "CityLawn" || scenename == "RuralScene_Zenraro")
             {

@@ -156,7 +156,7 @@ public class DogTests
 		Assert.Equal(e_GAME_STATE.GamePlay, StaticVariables.mGameState);
 
 		TCKJoystick.Instance.mf_VerticalVal = 0;
-		Host.Run(3.5f);
+		Host.Run(5f);
 		Assert.Equal(180f, watcher.localEulerAngles.y, 1);
 		Assert.Equal(e_GAME_STATE.GamePlay, StaticVariables.mGameState);
 
@@ -164,7 +164,7 @@ public class DogTests
 		Host.Run(0.1f);
 		Assert.Equal(e_GAME_STATE.LevelFailed, StaticVariables.mGameState);
 		Assert.True(Game.Active("LevelFailedPanel"));
-		Host.Run(4f);
+		Host.Run(4.6f);
 		Assert.Equal(0f, watcher.localEulerAngles.y, 1);
 	}
 }
