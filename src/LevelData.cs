@@ -164,7 +164,7 @@ public class LevelData : MonoBehaviour {
 			return;
 		}
 
-		SoundManager.Insatnce.OnHitSound ();
+		SoundManager.Instance.OnHitSound ();
 		
 		for (int i=_targetsList.Count-1; i>=0; i--) {
 			LevelTargets levelTarget = _targetsList[i];

@@ -346,7 +346,7 @@ public class LevelSelectionManager : MonoBehaviour {
 	
 	void Start()
 	{
-		SoundManager.Insatnce.SetBGSounds(1,false);
+		SoundManager.Instance.SetBGSounds(1,false);
 		CheckForShopButtons();		
 	}
 	

@@ -24,7 +24,7 @@ public class LoadingPage : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-		SoundManager.Insatnce.SetBGSounds(2, false);
+		SoundManager.Instance.SetBGSounds(2, false);
 		StaticVariables.mCurrentScene = e_SCENE_STATE.Loading;
 		GameObject _temp = new GameObject();
 		iTween.MoveTo(_temp, iTween.Hash("x", 10, "time", 1f));
@@ -41,7 +41,7 @@ public class LoadingPage : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(delay);
 		
-		SoundManager.Insatnce.PlayCatInLoadingPage();
+		SoundManager.Instance.PlayCatInLoadingPage();
 		_AsyncProcess = SceneManager.LoadSceneAsync(StaticVariables._sSceneToLoad);
 		// With this set, the new scene replaces this one as soon as it finishes loading.
 		_AsyncProcess.allowSceneActivation = true;

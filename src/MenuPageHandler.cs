@@ -58,7 +58,7 @@ public class MenuPageHandler : MonoBehaviour
         StaticVariables.mCurrentScene = e_SCENE_STATE.Menu;
         // The menu opens after 0.1 s. The bonus check and sign-in label wait 1 s.
         Invoke("ShowMenuPage", 0.1f);
-        SoundManager.Insatnce.SetBGSounds(1, false);
+        SoundManager.Instance.SetBGSounds(1, false);
         Invoke("CheckForDailyBonus", 1.0f);
         Invoke("CheckSignin", 1.0f);
 
@@ -387,7 +387,7 @@ public class MenuPageHandler : MonoBehaviour
     void OnSoundbuttonClick()
     {
         StaticVariables.mMenuState = e_MENUSTATE.Settings;
-        SoundManager.Insatnce.OnSoundButtonClick();
+        SoundManager.Instance.OnSoundButtonClick();
 
     }
 

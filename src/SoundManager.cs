@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
-    public static SoundManager Insatnce;
+    public static SoundManager Instance;
 
     [Header("Sound Button:")]
     [SerializeField]
@@ -56,25 +56,25 @@ public class SoundManager : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        if (Insatnce == null)
+        if (Instance == null)
         {
-            Insatnce = this;
+            Instance = this;
         }
         SetSoundStatus();
     }
 
     void OnEnable()
     {
-        if (Insatnce == null)
+        if (Instance == null)
         {
-            Insatnce = this;
+            Instance = this;
         }
     }
     void OnDisable()
     {
-        if (Insatnce)
+        if (Instance)
         {
-            Insatnce = null;
+            Instance = null;
         }
     }
     public void OnSoundButtonClick()

@@ -52,7 +52,7 @@ public class UIHandler : MonoBehaviour {
 	{
 		StaticVariables.mGameState = e_GAME_STATE.GamePlay;
 		StaticVariables.mCurrentScene = e_SCENE_STATE.Gameplay;
-		SoundManager.Insatnce.SetBGSounds(3, SceneManager.GetActiveScene().name == "RiverSide_FreeRoam");
+		SoundManager.Instance.SetBGSounds(3, SceneManager.GetActiveScene().name == "RiverSide_FreeRoam");
 	}
 
 	void Update()
@@ -115,7 +115,7 @@ public class UIHandler : MonoBehaviour {
 		StaticVariables.mGameState = e_GAME_STATE.LevelComplete;
 		SaveLevelProgress();
 		_LevelCompletePanel.SetActive(true);
-		SoundManager.Insatnce.OnLevelCompleteSound();
+		SoundManager.Instance.OnLevelCompleteSound();
 	}
 
 	public void ShowLevelFailed()
@@ -125,7 +125,7 @@ public class UIHandler : MonoBehaviour {
 		}
 		StaticVariables.mGameState = e_GAME_STATE.LevelFailed;
 		_LevelFailedPanel.SetActive(true);
-		SoundManager.Insatnce.OnLevelFailedSound();
+		SoundManager.Instance.OnLevelFailedSound();
 	}
 
 	// Keeps the best stars for this stage and unlocks the next one, never past the total.

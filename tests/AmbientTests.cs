@@ -106,7 +106,7 @@ public class AmbientTests
 		AudioSource bg1 = Game.Find("BGSource1").GetComponent<AudioSource>(), bg2 = Game.Find("BGSource2").GetComponent<AudioSource>();
 		Assert.Equal(("MenuBGSound", true, false), (bg1.clip.name, bg1.isPlaying, bg2.isPlaying));
 		bg2.Play();
-		SoundManager.Insatnce.SetBGSounds(2);
+		SoundManager.Instance.SetBGSounds(2);
 		Assert.False(bg1.isPlaying || bg2.isPlaying);
 
 		PlayerPrefs.SetInt("Dog_Sounds", 1);
