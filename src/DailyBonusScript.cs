@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class DailyBonusScript : MonoBehaviour {
 
-	public static bool isDailyBonusAvaliable;
+	public static bool isDailyBonusAvailable;
 
 	// Pref key: 1 once today's bonus is claimed.
 	public static string _dailyBonusClaimed = "DailyBonusClaimed";
@@ -18,6 +18,6 @@ public class DailyBonusScript : MonoBehaviour {
 			PlayerPrefs.SetString(StaticVariables._sDailyBonusDate, _sToday);
 			PlayerPrefs.SetInt(_dailyBonusClaimed, 0);
 		}
-		isDailyBonusAvaliable = PlayerPrefs.GetInt(_dailyBonusClaimed) == 0;
+		isDailyBonusAvailable = PlayerPrefs.GetInt(_dailyBonusClaimed) == 0;
 	}
 }

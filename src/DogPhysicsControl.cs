@@ -160,7 +160,7 @@ public class DogPhysicsControl : MonoBehaviour {
 
     private bool CheckForInstructionsEnabler()
     {
-        if (StaticVariables._IsInstructionAvalaible && StaticVariables._iInstructionID != 1)
+        if (StaticVariables._IsInstructionAvailable && StaticVariables._iInstructionID != 1)
         {
             return true;
         }
@@ -197,7 +197,7 @@ public class DogPhysicsControl : MonoBehaviour {
             // stack height.
             mv_velocity.y = moveSts.mf_jumpVel;
             // Completing instruction 2 by jumping advances the tutorial to instruction 101.
-            if (StaticVariables._IsInstructionAvalaible && StaticVariables._iInstructionID == 2) { 
+            if (StaticVariables._IsInstructionAvailable && StaticVariables._iInstructionID == 2) { 
                 InstructionHandler.Instance.SetInstruction(101);
             }
             AnimationHandler("Jump");

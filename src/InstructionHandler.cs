@@ -77,7 +77,7 @@ public class InstructionHandler : MonoBehaviour {
 		_InsImg.gameObject.SetActive(false);
 
 		// Case 100 ends tutorial mode; every other case sets _iInstructionID and
-		// _IsInstructionAvalaible so other code can tell a hint is showing.
+		// _IsInstructionAvailable so other code can tell a hint is showing.
 		switch(insID){
 		case 100://-------DISABLE IN GAME INSTRUCTION CONTROL----------
 			
@@ -90,7 +90,7 @@ public class InstructionHandler : MonoBehaviour {
 			_JoyStickHand.SetActive(true);
 
 			StaticVariables._iInstructionID=1;
-			StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._IsInstructionAvailable=true;
 
 			_JoyStickBtn.SetActive(true);
 			_JumpBtn.SetActive(false);
@@ -104,7 +104,7 @@ public class InstructionHandler : MonoBehaviour {
 			_JumpHand.SetActive(true);
 
 			StaticVariables._iInstructionID=2;
-			StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._IsInstructionAvailable=true;
 
 			_JoyStickBtn.SetActive(true);
 			_JumpBtn.SetActive(true);
@@ -120,7 +120,7 @@ public class InstructionHandler : MonoBehaviour {
 			_PauseBtnHand.SetActive(true);
 			
 			StaticVariables._iInstructionID=101;
-			StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._IsInstructionAvailable=true;
 			
 			break;//--------PAUSE :------------------------
 		case 102://--------TIMER :------------------------
@@ -129,7 +129,7 @@ public class InstructionHandler : MonoBehaviour {
 			
 			_TimerBtnHnd.SetActive(true);
 			
-			StaticVariables._iInstructionID=102;StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._iInstructionID=102;StaticVariables._IsInstructionAvailable=true;
 			
 			break;
 		case 103://--------SCORE :------------------------
@@ -138,7 +138,7 @@ public class InstructionHandler : MonoBehaviour {
 			
 			_ScoreBtnHand.SetActive(true);
 			
-			StaticVariables._iInstructionID=103;StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._iInstructionID=103;StaticVariables._IsInstructionAvailable=true;
 			
 			break;	
 		case 104://--------MISSION :----------------------
@@ -148,11 +148,11 @@ public class InstructionHandler : MonoBehaviour {
 			_MissionBtnHand.SetActive(true);
 			
 			StaticVariables._iInstructionID=104;
-			StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._IsInstructionAvailable=true;
 			
-			// The key is _sInstructiona plus a suffix number, and a stored 1 marks that tutorial
+			// The key is _sInstruction plus a suffix number, and a stored 1 marks that tutorial
 			// group as seen; the suffixes here are 1, 2, 3, 4, 411, 7, 8 and 9.
-			PlayerPrefs.SetInt(StaticVariables._sInstructiona+1,1);
+			PlayerPrefs.SetInt(StaticVariables._sInstruction+1,1);
 			
 			break;//-------GAME PLAY Instructions End :---------
 		
@@ -165,7 +165,7 @@ public class InstructionHandler : MonoBehaviour {
 			_InsImg.sprite=_InsSpr[0];
 			_Panel2Ins.text="* Swipe GREEN colored Ball and make Dog to Catch.";
 			
-			StaticVariables._iInstructionID=201;StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._iInstructionID=201;StaticVariables._IsInstructionAvailable=true;
 			
 			break;//-------World 2 : LEVEL 1II(BALL THROW) :---------
 		case 202:
@@ -175,9 +175,9 @@ public class InstructionHandler : MonoBehaviour {
 			_InsImg.sprite=_InsSpr[1];
 			_Panel2Ins.text="* Avoid Stones and Tin Cans which will hurt Dogs";
 			
-			StaticVariables._iInstructionID=202;StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._iInstructionID=202;StaticVariables._IsInstructionAvailable=true;
 			
-			PlayerPrefs.SetInt(StaticVariables._sInstructiona+2,1);
+			PlayerPrefs.SetInt(StaticVariables._sInstruction+2,1);
 			//-------World 2 : LEVEL 2 (TRAMPOLINE) :---------LEVEL :3
 			break;
 		case 301:
@@ -187,7 +187,7 @@ public class InstructionHandler : MonoBehaviour {
 			_InsImg.sprite=_InsSpr[2];
 			_Panel2Ins.text="* Touch and Move Trampoline, And Escape Dog from falling on Ground and get Hurt.";
 			
-			StaticVariables._iInstructionID=301;StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._iInstructionID=301;StaticVariables._IsInstructionAvailable=true;
 			
 			break;
 		case 302:
@@ -199,9 +199,9 @@ public class InstructionHandler : MonoBehaviour {
 			
 			// This case stores 301, not 302, so code that reads _iInstructionID sees the same ID
 			// as the first trampoline hint.
-			StaticVariables._iInstructionID=301;StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._iInstructionID=301;StaticVariables._IsInstructionAvailable=true;
 			
-			PlayerPrefs.SetInt(StaticVariables._sInstructiona+3,1);
+			PlayerPrefs.SetInt(StaticVariables._sInstruction+3,1);
 			
 			break;
 		case 401:
@@ -211,7 +211,7 @@ public class InstructionHandler : MonoBehaviour {
 			_InsImg.sprite=_InsSpr[4];
 			_Panel2Ins.text="* Tap on the Screen to make Dog to Jump.";
 			
-			StaticVariables._iInstructionID=401;StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._iInstructionID=401;StaticVariables._IsInstructionAvailable=true;
 			
 			break;
 		case 402:
@@ -222,7 +222,7 @@ public class InstructionHandler : MonoBehaviour {
 			_Panel2Ins.text="* Touch and Hold to make Dogs to Jump High.";
 			
 			StaticVariables._iInstructionID=402;
-			StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._IsInstructionAvailable=true;
 			
 			break;
 		case 403:
@@ -233,9 +233,9 @@ public class InstructionHandler : MonoBehaviour {
 			_Panel2Ins.text="* Make Continuous Jumps will help to increase your Score.";
 			
 			StaticVariables._iInstructionID=403;
-			StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._IsInstructionAvailable=true;
 			
-			PlayerPrefs.SetInt(StaticVariables._sInstructiona+4,1);
+			PlayerPrefs.SetInt(StaticVariables._sInstruction+4,1);
 			break;
 		case 411:
 			_FadeImg.SetActive(true);
@@ -245,9 +245,9 @@ public class InstructionHandler : MonoBehaviour {
 			_Panel2Ins.text="* Touch and Hold to make Dogs to Jump High.";
 			
 			StaticVariables._iInstructionID=411;
-			StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._IsInstructionAvailable=true;
 			
-			PlayerPrefs.SetInt(StaticVariables._sInstructiona+411,1);
+			PlayerPrefs.SetInt(StaticVariables._sInstruction+411,1);
 			
 			break;
 		case 701:
@@ -258,7 +258,7 @@ public class InstructionHandler : MonoBehaviour {
 			_Panel2Ins.text="* Swipe Up to make Dog to Jump.";
 			
 			StaticVariables._iInstructionID=701;
-			StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._IsInstructionAvailable=true;
 			
 			break;
 		case 702:
@@ -269,9 +269,9 @@ public class InstructionHandler : MonoBehaviour {
 			_Panel2Ins.text="* Rotate Device to avoid colliding Dog with Obstacles.";
 			
 			StaticVariables._iInstructionID=702;
-			StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._IsInstructionAvailable=true;
 			
-			PlayerPrefs.SetInt(StaticVariables._sInstructiona+7,1);
+			PlayerPrefs.SetInt(StaticVariables._sInstruction+7,1);
 			break;
 		case 801:
 			_FadeImg.SetActive(true);
@@ -281,9 +281,9 @@ public class InstructionHandler : MonoBehaviour {
 			_Panel2Ins.text="* Arrow indicates Crates will be moving.";
 			
 			StaticVariables._iInstructionID=801;
-			StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._IsInstructionAvailable=true;
 			
-			PlayerPrefs.SetInt(StaticVariables._sInstructiona+8,1);
+			PlayerPrefs.SetInt(StaticVariables._sInstruction+8,1);
 			break;
 		case 901:
 			_FadeImg.SetActive(true);
@@ -293,9 +293,9 @@ public class InstructionHandler : MonoBehaviour {
 			_Panel2Ins.text="* Jump on Switch Crate to make Other Crates to move.";
 			
 			StaticVariables._iInstructionID=901;
-			StaticVariables._IsInstructionAvalaible=true;
+			StaticVariables._IsInstructionAvailable=true;
 			
-			PlayerPrefs.SetInt(StaticVariables._sInstructiona+9,1);
+			PlayerPrefs.SetInt(StaticVariables._sInstruction+9,1);
 			break;
 		}
 	}
@@ -321,7 +321,7 @@ public class InstructionHandler : MonoBehaviour {
 		_InsImg.gameObject.SetActive(false);
 
 		StaticVariables._iInstructionID=0;
-		StaticVariables._IsInstructionAvalaible=false;
+		StaticVariables._IsInstructionAvailable=false;
 		
 	}
 	#endregion

@@ -70,7 +70,7 @@ public class LevelData : MonoBehaviour {
 		if(MapHandler.Instance)
 		{
 			if(_ObjectsForMap.Length>0)
-				MapHandler.Instance.InitilaizeMapDatas(_ObjectsForMap);
+				MapHandler.Instance.InitializeMapDatas(_ObjectsForMap);
 			else
 				MapHandler.Instance.gameObject.SetActive(false);
 		}

@@ -36,7 +36,7 @@ public class MapHandler : MonoBehaviour {
 		}
 	}
 
-	public void InitilaizeMapDatas(GameObject[] _objects)
+	public void InitializeMapDatas(GameObject[] _objects)
 	{
 		for(int i = _Markers.Count - 1; i >= 0; i--) {
 			Destroy(_Markers[i]);

@@ -85,7 +85,7 @@ public class MenuPageHandler : MonoBehaviour
     {
         // The popup opens only when a bonus is available and the claimed flag is 0. A missing key
         // reads as 0.
-        if (DailyBonusScript.isDailyBonusAvaliable && PlayerPrefs.GetInt(DailyBonusScript._dailyBonusClaimed) == 0)
+        if (DailyBonusScript.isDailyBonusAvailable && PlayerPrefs.GetInt(DailyBonusScript._dailyBonusClaimed) == 0)
         {
             // Menu is set before the popup's entry animation starts.
             StaticVariables.mMenuState = e_MENUSTATE.Menu;

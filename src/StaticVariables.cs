@@ -31,7 +31,7 @@ public static class StaticVariables{
 	public static bool _bIsShowBallCount = false;
 	public static bool _bIsShowScore = true;
 	public static bool _bIsTCKInputControllerHide = false;
-	public static bool _IsInstructionAvalaible = false;
+	public static bool _IsInstructionAvailable = false;
 	public static int _iInstructionID = 0;
 
 	//-----OBJECT WAITING TIMES (seconds)-----//
@@ -55,7 +55,7 @@ public static class StaticVariables{
 	public const string _sDogCapUnlock = "DogCapUnlock";
 	public const string _sDogGlassUnlock = "DogGlassUnlock";
 	public const string _sDogTieUnlock = "DogTieUnlock";
-	public const string _sInstructiona = "Instruction";
+	public const string _sInstruction = "Instruction";
 	public const string _sDailyBonusDate = "DailyBonusDate";
 	public const string _sSwipeBallCount = "SwipeBallCount";
 	public const string _sBonesCollectCount = "BonesCollectCount";

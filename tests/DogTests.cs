@@ -116,7 +116,7 @@ public class DogTests
 		Game.Send("UIHandler", "OnButtonClick", "Pause");
 		Hint(100);
 		Assert.False(Game.Active("HintPanel2") || Game.Active("HintFade") || Game.Active("HintPicture"));
-		Assert.False(StaticVariables._IsInstructionAvalaible);
+		Assert.False(StaticVariables._IsInstructionAvailable);
 		Assert.Equal(e_GAME_STATE.GamePlay, StaticVariables.mGameState);
 	}
 
@@ -142,7 +142,7 @@ public class DogTests
 		Hint(5);
 		Assert.False(Game.Active("HintPanel2") || Game.Active("HintPicture") || Game.Active("MissionBtnHand"));
 		Assert.Equal(901, StaticVariables._iInstructionID);
-		Assert.True(StaticVariables._IsInstructionAvalaible);
+		Assert.True(StaticVariables._IsInstructionAvailable);
 	}
 
 	[Fact]
