@@ -46,7 +46,7 @@ public class DogPhysicsControl : MonoBehaviour {
 
     private float forwardInput, turnInput, jumpInput;
 
-    private WaterTileCollisionDetectionManager mscript_collosion;
+    private WaterTileCollisionDetectionManager mscript_collision;
     private bool _bIsJump = false;
 
     public float fOffsetPosi;
@@ -59,7 +59,7 @@ public class DogPhysicsControl : MonoBehaviour {
         this.transform.position = LevelData.Instance._stPt.position;
         this.transform.rotation = LevelData.Instance._stPt.rotation;
 
-        mscript_collosion = this.gameObject.GetComponent<WaterTileCollisionDetectionManager>();
+        mscript_collision = this.gameObject.GetComponent<WaterTileCollisionDetectionManager>();
         targetRotation = transform.rotation;
         if(GetComponent<Rigidbody>()){
             mrgdbody_body = GetComponent<Rigidbody>();
@@ -225,7 +225,7 @@ public class DogPhysicsControl : MonoBehaviour {
         return Physics.Raycast(transform.position + fOffsetPosi * transform.forward, Vector3.down, moveSts.mf_distGrounded, moveSts.ground) 
             || Physics.Raycast(transform.position, Vector3.down, moveSts.mf_distGrounded, moveSts.ground) 
             || Physics.Raycast(transform.position - fOffsetPosi * transform.forward, Vector3.down, moveSts.mf_distGrounded, moveSts.ground)
-            ||mscript_collosion.mb_bodyCollide;
+            ||mscript_collision.mb_bodyCollide;
     }
 
     

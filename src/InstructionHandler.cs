@@ -81,7 +81,7 @@ public class InstructionHandler : MonoBehaviour {
 		switch(insID){
 		case 100://-------DISABLE IN GAME INSTRUCTION CONTROL----------
 			
-			DisbaleInstructions();
+			DisableInstructions();
 			
 			break;//-------DEFAULT -> Nothing to Show-----------------
 
@@ -302,7 +302,7 @@ public class InstructionHandler : MonoBehaviour {
 
 	//----------OTHER FUNCTION----------
 	
-	void DisbaleInstructions()
+	void DisableInstructions()
 	{
 		// The joystick and jump buttons are turned back on here because cases 1 and 2 may have
 		// hidden one of them.

@@ -169,10 +169,10 @@ public class LevelData : MonoBehaviour {
 		for (int i=_targetsList.Count-1; i>=0; i--) {
 			LevelTargets levelTarget = _targetsList[i];
 			if ( levelTarget.mState == e_LEVELSTATE.HitTarget) {
-				List<LevelTargetType>	barrelItemList = levelTarget._targetType;
+				List<LevelTargetType>	itemsTypeList = levelTarget._targetType;
 				
-				for (int j=barrelItemList.Count-1; j>=0; j--) {
-					LevelTargetType targetType = barrelItemList[j];
+				for (int j=itemsTypeList.Count-1; j>=0; j--) {
+					LevelTargetType targetType = itemsTypeList[j];
 					// Only sub-targets whose object type matches the hit are counted down.
 					if(targetType.mState != MHitObjectType)
 						continue;
@@ -183,12 +183,12 @@ public class LevelData : MonoBehaviour {
 					UIHandler.Instance.ShowCompletedMissionVal( (targetType._iInitialCount-targetType._iCount), targetType._iInitialCount, e_LEVELSTATE.HitTarget, targetType.mState);
 
 					if(targetType._iCount<=0){
-						barrelItemList.Remove(targetType);
+						itemsTypeList.Remove(targetType);
 					}
 				}
 
 				// A HitTarget goal ends once every object type under it has been removed.
-				if(barrelItemList.Count <= 0){
+				if(itemsTypeList.Count <= 0){
 					_targetsList.Remove(levelTarget);
 				}
 			}

@@ -57,8 +57,8 @@ public class MenuCameraHandler : MonoBehaviour
         // second after Awake.
         iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 0.6f, "time", 2, "easetype", iTween.EaseType.linear, "onupdate", "UpdateBlur", "onupdatetarget", gameObject));
     }
-    public void UpdateBlur(float _opcaity)
+    public void UpdateBlur(float _opacity)
     {
-        _BlurImg.color = new Color(_BlurImg.color.r, _BlurImg.color.g, _BlurImg.color.b, _opcaity);
+        _BlurImg.color = new Color(_BlurImg.color.r, _BlurImg.color.g, _BlurImg.color.b, _opacity);
     }
 }

@@ -110,13 +110,13 @@ public class MissionHandler : MonoBehaviour {
 			else if (_targetsList [i].mState == e_LEVELSTATE.Ball_Throw_DontMissBall || _targetsList [i].mState == e_LEVELSTATE.Ball_Throw_HitCountBall) {
 				InstanciateObj (UIHandler.Instance._MissionCompletedSpr [16],_targetsList [i]._iCount);
 				if(StaticVariables._bIsShowBallCount){
-					SetBallBount(BallManager.staticscript_ballManager.mi_numberOfBalls);
+					SetBallCount(BallManager.staticscript_ballManager.mi_numberOfBalls);
 				}
 			} 
 			else if (_targetsList [i].mState == e_LEVELSTATE.Ball_Throw_HitBalls) {
 				InstanciateObj (UIHandler.Instance._MissionCompletedSpr [16],_targetsList [i]._iCount);
 				if(StaticVariables._bIsShowBallCount){
-					SetBallBount(BallManager.staticscript_ballManager.mi_numberOfBalls);
+					SetBallCount(BallManager.staticscript_ballManager.mi_numberOfBalls);
 				}
 			} 
 			// Hurdle Game.
@@ -139,7 +139,7 @@ public class MissionHandler : MonoBehaviour {
 			else if (_targetsList [i].mState == e_LEVELSTATE.Score) {
 				SetScore (_targetsList [i]._iCount);
 				if(StaticVariables._bIsShowBallCount){
-					SetBallBount(BallManager.staticscript_ballManager.mi_numberOfBalls);
+					SetBallCount(BallManager.staticscript_ballManager.mi_numberOfBalls);
 				}
 			}
 			else if (_targetsList [i].mState == e_LEVELSTATE.BoneCollection_Bonus) {
@@ -207,7 +207,7 @@ public class MissionHandler : MonoBehaviour {
 			_BallBase.SetActive (false);
 		} 
 	}
-	void SetBallBount(int ballCount){	
+	void SetBallCount(int ballCount){	
 		_BallBase.SetActive (true);
 		Debug.Log ("Ball Count : " + ballCount);
 		_txtBallCount.text = "X " + ballCount;

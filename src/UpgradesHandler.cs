@@ -103,7 +103,7 @@ public class UpgradesHandler : MonoBehaviour
             return;
         }
         // An unknown name hides every category but still becomes _EnabledStr.
-        DiableAllObjects();
+        DisableAllObjects();
         _EnabledStr = _SelectedStr;
         if (_SelectedStr == "Tie")
         {
@@ -130,7 +130,7 @@ public class UpgradesHandler : MonoBehaviour
         isVisible = false;
         // Parents turn off 0.25 s into the 0.5 s shrink, and the title regrows from that same
         // moment.
-        Invoke("DiableAllObjects", 0.25f);
+        Invoke("DisableAllObjects", 0.25f);
         iTween.ScaleTo(_UpgradeBase, iTween.Hash("scale", Vector3.zero, "time", 0.5f, "easetype", iTween.EaseType.easeInBack));
         iTween.ScaleTo(_titleBase, iTween.Hash("scale", Vector3.one, "time", 0.5f, "easetype", iTween.EaseType.easeOutBack, "delay", 0.25f));
     }
@@ -138,7 +138,7 @@ public class UpgradesHandler : MonoBehaviour
     /// Only the parents turn off. The children stay active and are reset to zero scale on the next
     /// show.
     /// </summary>
-    void DiableAllObjects()
+    void DisableAllObjects()
     {
         _HatParent.SetActive(false);
         _GlassParent.SetActive(false);
