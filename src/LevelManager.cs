@@ -130,21 +130,21 @@ public class LevelManager : MonoBehaviour {
 	//---------Particle-----------------
 
 	public void ShowCoinParticle(Vector3 pos){
-		GameObject coinEffect	= Instantiate(_CoinParticle,pos,Quaternion.identity) as GameObject;
+		Instantiate(_CoinParticle,pos,Quaternion.identity);
 	}
 
 	public void ShowScratchPoleParticle(Vector3 pos){
 		pos += new Vector3 (0, 0.25f, 0);
-		GameObject coinEffect	= Instantiate(_ScratchPoleParticle,pos,Quaternion.identity) as GameObject;
-		coinEffect.transform.eulerAngles = new Vector3(-90,0,0);
-		Destroy(coinEffect,2.0f);
+		GameObject poleEffect	= Instantiate(_ScratchPoleParticle,pos,Quaternion.identity) as GameObject;
+		poleEffect.transform.eulerAngles = new Vector3(-90,0,0);
+		Destroy(poleEffect,2.0f);
 	}
 
 	//---------Dogs---------------------
 
 	void OnStartSelectDog(){
 		// _iCurrentDog is 1-based; a value of 0 or one above _Dogs.Length throws.
-		GameObject dogObj	= (GameObject)Instantiate(_Dogs[StaticVariables._iCurrentDog-1]);
+		Instantiate(_Dogs[StaticVariables._iCurrentDog-1]);
 
 		// Retargeting the camera waits 0.1s after the dog is spawned.
 		Invoke("setAutoCamTarget",0.1f);

@@ -34,8 +34,7 @@ public class LevelsDetails : MonoBehaviour {
 		// name without an integer in parentheses makes int.Parse throw.
 		if(mi_LevelNo == 0)
 		{
-			string _objName = name;
-			string[] _splitStr = _objName.Split('(', ')');
+			string[] _splitStr = name.Split('(', ')');
 			mi_LevelNo = int.Parse(_splitStr[1]) + 1;
 		}
 		OnAwakeSetData();

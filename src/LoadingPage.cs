@@ -54,10 +54,10 @@ public class LoadingPage : MonoBehaviour {
 			// Progress waits at 0.9 until activation, so dividing by 0.9 scales it to full. For
 			// example, 0.45 shows 50% and five paw prints.
 			_progressBar.fillAmount = (_AsyncProcess.progress / 0.9f);
-			_LoadingText.text = " " + Mathf.FloorToInt((float)_AsyncProcess.progress / 0.9f *100f) + "%";
+			_LoadingText.text = " " + Mathf.FloorToInt(_AsyncProcess.progress / 0.9f *100f) + "%";
 			// The paws lit match the tenths loaded, so _FootArray needs at least ten entries to
 			// reach 0.9.
-			EnableFoot(Mathf.FloorToInt((float)_AsyncProcess.progress / 0.9f * 10));
+			EnableFoot(Mathf.FloorToInt(_AsyncProcess.progress / 0.9f * 10));
 		}
 		print(StaticVariables._sSceneToLoad);
 	}

@@ -185,7 +185,6 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public void SetBGSounds(int SceneID, bool isRiver = false)
     {
-        int tempBG = Random.Range(0, _PlayAreaBGSound.Length);
         // The mute state is reapplied on every scene change.
         SetSoundStatus();
         if (SceneID == 1)
